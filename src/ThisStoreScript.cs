@@ -13,7 +13,18 @@ public class ThisStoreScript : MonoBehaviour {
     bool boughtNow = false;
 
     void Start() {
+        StoreEvents.OnSoomlaStoreInitialized += OnSoomlaStoreInitialized;
+        StoreEvents.OnMarketPurchase += OnMarketPurchase;
+        StoreEvents.OnRestoreTransactionsFinished += OnRestoreTransactionsFinished;
+        if (!initialized) {
+            SoomlaStore.Initialize(new ThisStoreAssets());
+        }
+    }
 
+    void OnDestroy() {
+        StoreEvents.OnSoomlaStoreInitialized -= OnSoomlaStoreInitialized;
+        StoreEvents.OnMarketPurchase -= OnMarketPurchase;
+        StoreEvents.OnRestoreTransactionsFinished -= OnRestoreTransactionsFinished;
     }
 
     public void PurchaseNoAds() {
