@@ -35,7 +35,7 @@ public static class Program
         string[] w = line.Trim().Split(new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return;
         Console.WriteLine("> " + line.Trim());
-        GameObject g = w.Length > 1 ? (w[0] == "show" ? Host.Named(w[1]) : GameObject.Find(w[1])) : null;
+        GameObject g = w.Length > 1 ? (w[0] == "show" ? Host.Named(line.Trim().Substring(5)) : GameObject.Find(w[1])) : null;
         if (w.Length > 1 && g == null && (w[0] == "tap" || w[0] == "send" || w[0] == "show"))
         {
             Console.WriteLine("no " + (w[0] == "show" ? "" : "active ") + "object named " + w[1]);
@@ -83,7 +83,7 @@ public static class Program
     /// <summary>The object's active state and the public fields and properties of its components.</summary>
     static void Show(GameObject g)
     {
-        Console.WriteLine(g.name + " active=" + g.activeSelf);
+        Console.WriteLine(g.name + " active=" + g.activeSelf + " position=" + g.transform.position + " rotation=" + g.transform.eulerAngles);
         foreach (Component c in g.GetComponents<Component>().Where(c => !(c is Transform)))
         {
             var members = c.GetType().GetMembers(BindingFlags.Public | BindingFlags.Instance)

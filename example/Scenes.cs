@@ -164,6 +164,7 @@ public static class Scenes
         GameManger gm = Make<GameManger>("GameManger");
         gm.remainTime = gm.totalTime = 60f;
         gm.loadingPanel = Make<UIPanel>("LoadingPanel", null, Vector3.zero, false).gameObject;
+        if (world > 0) gm.SetRailIndex(1); // started directly: level 1 (rail 0 would be the tutorial, Stage1 only)
         gm.rails = new Rail[world == 0 ? 10 : world < 0 ? 1 : 5];
         for (int i = 0; i < gm.rails.Length; i++)
         {
@@ -173,7 +174,7 @@ public static class Scenes
             Goal goal = Make<Goal>("Goal" + i, rail.gameObject, new Vector3(0f, 0f, 60f));
             goal.gameObject.AddComponent<SphereCollider>().isTrigger = true;
             LevelObjectsInitialize init = rail.gameObject.AddComponent<LevelObjectsInitialize>();
-            init.activateObjects = new[] { Make("Targets" + i, null, Vector3.zero, false) };
+            init.activateObjects = new[] { Make("Targets" + i) };
             init.disactivateObjects = new GameObject[0];
             Make<SphereCollider>("Enemy" + i, init.activateObjects[0], new Vector3(2f, 1f, 40f)).gameObject.AddComponent<Enemy>();
         }

@@ -426,6 +426,7 @@ public class MainMenu : MonoBehaviour {
 		}
 		// Refuses taps within tapInterval (0.5 s) of previousTapTime.
 		if(previousTapTime + tapInterval < Time.time) {
+		    previousTapTime = Time.time;
 		    return true;
 		}
 		return false;

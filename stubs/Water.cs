@@ -1,7 +1,7 @@
 // Stand-in for Unity's Standard Assets water (renderer): keeps the last tile and camera handed to it.
 using UnityEngine;
 
-public class PlanarReflection : MonoBehaviour
+public abstract class WaterRendererBase : MonoBehaviour
 {
     public Transform lastTile;
     public Camera lastCamera;
@@ -13,14 +13,6 @@ public class PlanarReflection : MonoBehaviour
     }
 }
 
-public class WaterBase : MonoBehaviour
-{
-    public Transform lastTile;
-    public Camera lastCamera;
+public class PlanarReflection : WaterRendererBase { }
 
-    public void WaterTileBeingRendered(Transform tr, Camera currentCam)
-    {
-        lastTile = tr;
-        lastCamera = currentCam;
-    }
-}
+public class WaterBase : WaterRendererBase { }

@@ -50,7 +50,7 @@ namespace UnityEngine
         /// <summary>A fresh engine: no objects, clock at zero, empty PlayerPrefs.</summary>
         public static void Reset()
         {
-            foreach (GameObject g in objects.ToArray()) { g.destroyed = true; g.components.ForEach(c => c.destroyed = true); }
+            foreach (GameObject g in objects.ToArray()) if (!g.destroyed) Kill(g);
             objects.Clear(); destroys.Clear(); operations.Clear(); overlaps.Clear();
             pendingLoad = null; pendingTap = null;
             Time.time = 0f; Time.timeScale = 1f; Time.frameCount = 0;
