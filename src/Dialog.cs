@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 /// <summary>
 /// The one message window of a scene. Its settings (size, alignment, button texts, singleButton)
@@ -56,7 +55,7 @@ public class Dialog : MonoBehaviour {
 		titleLabel.text = title;
 		cancelButton.SetActive(!singleButton);
 		window.SetActive(true);
-		Console.WriteLine("[dialog] " + title + ": " + text);
+		Debug.Log("[dialog] " + title + ": " + text);
 	}
 
 	public void SetRect(int width, int height) {
