@@ -200,9 +200,7 @@ namespace UnityEngine
     public static class RenderSettings { public static Material skybox; }
     public static class QualitySettings
     {
-        static int level;
-        public static void SetQualityLevel(int index) { level = index; }
-        public static int GetQualityLevel() { return level; }
+        public static void SetQualityLevel(int index) { }
     }
 
     public class AudioClip : Object

@@ -87,7 +87,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : class { return components.FirstOrDefault(c => !c.destroyed && c is T) as T; }
         public T[] GetComponents<T>() where T : class { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
-        public T GetComponentInChildren<T>() where T : class { return GetComponentsInChildren<T>().FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class
         {
             return Host.Tree(this).Where(g => includeInactive || g.activeInHierarchy)
@@ -113,7 +112,6 @@ namespace UnityEngine
         public string tag { get { return go.tag; } set { go.tag = value; } }
         public bool CompareTag(string t) { return go.tag == t; }
         public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
-        public T GetComponentInChildren<T>() where T : class { return go.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class { return go.GetComponentsInChildren<T>(includeInactive); }
         public void SendMessage(string methodName, object value = null) { go.SendMessage(methodName, value); }
         public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
@@ -163,7 +161,6 @@ namespace UnityEngine
         }
         public void CancelInvoke() { invokes.Clear(); }
         public void CancelInvoke(string methodName) { invokes.RemoveAll(i => (string)i[0] == methodName); }
-        public bool IsInvoking(string methodName) { return invokes.Any(i => (string)i[0] == methodName); }
 
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(Host.Call(this, methodName, null) as IEnumerator); }
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -173,7 +170,6 @@ namespace UnityEngine
             Host.Resume(c);
             return c;
         }
-        public void StopAllCoroutines() { routines.Clear(); }
 
         public static void print(object message) { Debug.Log(message); }
     }
@@ -207,7 +203,6 @@ namespace UnityEngine
             Vector3 l = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
             return new Vector3(s.x == 0 ? 0 : l.x / s.x, s.y == 0 ? 0 : l.y / s.y, s.z == 0 ? 0 : l.z / s.z);
         }
-        public void Translate(Vector3 v) { position += rotation * v; }
         public void LookAt(Transform target) { LookAt(target.position); }
         public void LookAt(Vector3 point) { rotation = Quaternion.LookRotation(point - position); }
 
