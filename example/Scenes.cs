@@ -147,7 +147,7 @@ public static class Scenes
     }
 
     /// <summary>Stage1..Stage5 for worlds 0-4 (Stage1 also holds the extra rails 7-9 and the tutorial), world -1 the endless map.</summary>
-    static void Level(int world)
+    public static void Level(int world)
     {
         Managers();
         GameObject group = Make("PlayerGroup");
@@ -218,8 +218,8 @@ public static class Scenes
         }
 
         // The level components, each placed so that it can be seen at work.
-        Make<BgObj>("BgObjNear", null, new Vector3(5f, 0f, 100f));
-        Make<BgObj>("BgObjFar", null, new Vector3(5f, 0f, 3300f));
+        Make<BgObj>("BgObjNear", null, new Vector3(5f, 0f, 100f)).gameObject.AddComponent<Renderer>();
+        Make<BgObj>("BgObjFar", null, new Vector3(5f, 0f, 3300f)).gameObject.AddComponent<Renderer>();
         Make<DestroyTimer>("DestroyTimer", null, new Vector3(3f, 0f, 10f)).destroyTime = 5f;
         DestroyTimer spark = Make<DestroyTimer>("PooledSpark", pool.gameObject);
         spark.destroyTime = 2f;

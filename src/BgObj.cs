@@ -1,23 +1,24 @@
 using UnityEngine;
 
 /// <summary>
-/// Background objects stay hidden until they are beyond z 3200.
+/// Background objects stay hidden until they are beyond z 3200. The renderer is switched off, not the
+/// object, so Update keeps running and can show it again.
 /// </summary>
 public class BgObj : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
         if (transform.position.z < 3200f) {
-            gameObject.SetActive(false);
+            GetComponent<Renderer>().enabled = false;
         }
 	}
 	
 	// Update is called once per frame
 	void Update () {
         // Once shown, an object is never hidden again by this script.
-        if (!gameObject.activeSelf) {
+        if (!GetComponent<Renderer>().enabled) {
             if (transform.position.z > 3200f) {
-                gameObject.SetActive(true);
+                GetComponent<Renderer>().enabled = true;
             }
         }
 	}

@@ -137,12 +137,14 @@ public class GameManger : MonoBehaviour
         // 레벨 아이디가 -1일때는 씬을 바로 실행시킨 것.
         if (GlobalManager.instance.levelId == -1)
         {
-            // Derives the level from the serialized rail index. Index 7 or above is treated as
-            // extra mode, which matches the offset IsCorrectRail expects.
+            // Derives the level from the serialized rail index. Index 7 or above is an extra level:
+            // it runs in the extra world (index 5), whose rails skip its normal levels, as IsCorrectRail expects.
             GlobalManager.instance.levelId = startLevelId + railIndex;
             if (instance.railIndex >= 7)
             {
                 GlobalManager.instance.isExtraMode = true;
+                GlobalManager.instance.worldId = 5;
+                GlobalManager.instance.levelId = LevelSetting.GetWorldStartLevelId(5) + railIndex - LevelSetting.GetNormalModeLevelCountOfTheWorld(5);
             }
         }
         else if (GlobalManager.instance.levelId != 1000)
@@ -829,6 +831,7 @@ public class GameManger : MonoBehaviour
 
     public void GoLevelSelect()
     {
+        Time.timeScale = 1.0f;
         Application.LoadLevel("LevelSelect");
 
     }
@@ -838,6 +841,7 @@ public class GameManger : MonoBehaviour
     /// </summary>
     public void Retry()
     {
+        Time.timeScale = 1.0f;
         Application.LoadLevel(Application.loadedLevelName);
     }
 

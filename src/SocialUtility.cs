@@ -123,6 +123,11 @@ public class SocialUtility : MonoBehaviour {
         if ( Social.localUser.authenticated ) {
             UnityEngine.Debug.Log( "already logged in" );
             authenticated =  true;
+            triedAuth = true;
+            CheckRemoteAchievementState();
+            if ( callback != null ) {
+                callback( true );
+            }
             return;
         }
         try {
@@ -344,11 +349,11 @@ public class SocialUtility : MonoBehaviour {
                     else {
                         DebugText( "achievement progress failed" );
                     }
-                    FlurryManager.logEvent("Leaderboard", new Hashtable() { { "ID", id }, { "Type", "Remote" }, { "Log", "Success: " + success } });
+                    FlurryManager.logEvent("Achievements", new Hashtable() { { "ID", id }, { "Type", "Remote" }, { "Log", "Success: " + success } });
                 } );
             }
             catch (Exception e) {
-                FlurryManager.logEvent("Leaderboard", new Hashtable() { { "ID", id }, { "Type", "Remote" }, { "Log", "Error: " + e.ToString() } });
+                FlurryManager.logEvent("Achievements", new Hashtable() { { "ID", id }, { "Type", "Remote" }, { "Log", "Error: " + e.ToString() } });
             }            
         }
     }

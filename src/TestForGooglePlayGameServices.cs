@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using GooglePlayGames;
 
@@ -13,9 +14,10 @@ public class TestForGooglePlayGameServices : MonoBehaviour {
   }
 
   // Use this for initialization
-  void Start() {
+  IEnumerator Start() {
+    // Waits for the sign-in requested in Awake, which can still be pending at this point.
+    while (!Social.localUser.authenticated) yield return null;
     Debug.Log("Showing Leaderboard");
-    // Runs right after the sign-in request, which can still be pending at this point.
     Social.ShowLeaderboardUI();
   }
 

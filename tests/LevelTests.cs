@@ -30,6 +30,11 @@ public class LevelTests : Play
         Run("load Stage2", "wait 1");
         Assert.Equal(1, GlobalManager.instance.levelId);
         Assert.Equal(5, SaveManager.heart);
+        Program.Start(null);
+        Host.RegisterScene("ExtraStage", () => { Scenes.Level(0); Object.FindObjectOfType<GameManger>().SetRailIndex(8); });
+        Run("load ExtraStage", "wait 0.1");
+        Assert.True(Active("Rail8") && GlobalManager.instance.isExtraMode);
+        Assert.Equal(28, GlobalManager.instance.levelId);
         Progress(13, 2);
         Assert.Contains("Game Start Level=13, Play Count=1", Start(13));
         Assert.True(Active("Rail1") && Active("Targets1"));
@@ -175,13 +180,16 @@ public class LevelTests : Play
         Run("send GameManger Retry", "wait 0.5");
         Assert.Equal(3, SaveManager.heart);
         Assert.Equal("Stage2", Application.loadedLevelName);
+        Run("send GameManger TogglePause", "send GameManger Retry", "wait 0.5");
+        Assert.Equal(1f, Time.timeScale);
         Run("send GameManger TogglePause", "send GameManger GoHome", "wait 1");
         Assert.Equal(1f, Time.timeScale);
         Assert.True(Active("LevelWindowGroup") && Active("Orion"));
         Run("load Stage2", "send GameManger GoMainMenu", "wait 1");
         Assert.True(Active("LevelWindowGroup") && Active("Orion"));
-        Run("load Stage2");
+        Run("load Stage2", "send GameManger TogglePause");
         Assert.Contains("no scene named LevelSelect", Run("send GameManger GoLevelSelect", "wait 0.1"));
+        Assert.Equal(1f, Time.timeScale);
         Run("load Stage2");
         Assert.Contains("no scene named Survive", Run("send GameManger GoSurvive", "wait 0.1"));
     }
@@ -216,11 +224,12 @@ public class LevelTests : Play
     public void C1_BgObj()
     {
         Run("load Stage2", "wait 0.1");
-        Assert.False(Active("BgObjNear"));
-        Assert.True(Active("BgObjFar"));
+        Assert.False(Get<Renderer>("BgObjNear").enabled);
+        Assert.True(Get<Renderer>("BgObjFar").enabled);
         Host.Named("BgObjFar").transform.position = Vector3.zero;
+        Host.Named("BgObjNear").transform.position = new Vector3(5f, 0f, 3300f);
         Run("wait 0.1");
-        Assert.True(Active("BgObjFar"));
+        Assert.True(Get<Renderer>("BgObjFar").enabled && Get<Renderer>("BgObjNear").enabled);
     }
 
     [Fact]

@@ -238,7 +238,12 @@ namespace UnityEngine
         public void Stop() { isPlaying = false; }
     }
 
-    public class SkinnedMeshRenderer : Component
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+    }
+
+    public class SkinnedMeshRenderer : Renderer
     {
         public Transform[] bones = new Transform[0];
         public bool updateWhenOffscreen;
