@@ -6,19 +6,22 @@ using UnityEngine;
 /// </summary>
 public class BgObj : MonoBehaviour {
 
+	Renderer bgRenderer;
+
 	// Use this for initialization
 	void Start () {
+        bgRenderer = GetComponent<Renderer>();
         if (transform.position.z < 3200f) {
-            GetComponent<Renderer>().enabled = false;
+            bgRenderer.enabled = false;
         }
 	}
 	
 	// Update is called once per frame
 	void Update () {
         // Once shown, an object is never hidden again by this script.
-        if (!GetComponent<Renderer>().enabled) {
+        if (!bgRenderer.enabled) {
             if (transform.position.z > 3200f) {
-                GetComponent<Renderer>().enabled = true;
+                bgRenderer.enabled = true;
             }
         }
 	}
