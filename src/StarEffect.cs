@@ -29,7 +29,7 @@ public class StarEffect : MonoBehaviour {
     }
 
     void PlayParticle() {
-        GetComponent<ParticleSystem>().particleSystem.Play();
+        GetComponent<ParticleSystem>().Play();
     }
 
     public void DestroyStar(float time, float countUpDelay) {

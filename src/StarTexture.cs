@@ -18,6 +18,6 @@ public class StarTexture : MonoBehaviour {
     }
 
     void AddStarAnimation() {
-        GetComponent<Animation>().animation.Play();
+        GetComponent<Animation>().Play();
     }
 }

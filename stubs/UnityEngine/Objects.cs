@@ -114,8 +114,6 @@ namespace UnityEngine
         public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class { return go.GetComponentsInChildren<T>(includeInactive); }
         public void SendMessage(string methodName, object value = null) { go.SendMessage(methodName, value); }
-        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-        public Animation animation { get { return GetComponent<Animation>(); } }
     }
 
     public class Behaviour : Component
