@@ -565,7 +565,7 @@ public class MainMenu : MonoBehaviour {
 		Handheld.StartActivityIndicator();
 		
 		loadingPanel.gameObject.SetActive(true);
-		TweenAlpha tween = (TweenAlpha)loadingPanel.gameObject.AddComponent("TweenAlpha");
+		TweenAlpha tween = loadingPanel.gameObject.AddComponent<TweenAlpha>();
 		tween.from = 0f;
 		tween.to = 1f;
 		tween.duration = 0.2f;

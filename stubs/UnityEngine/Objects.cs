@@ -73,10 +73,6 @@ namespace UnityEngine
         }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-        public Component AddComponent(string typeName)
-        {
-            return AddComponent(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(typeName)).First(t => t != null));
-        }
         public Component AddComponent(Type type)
         {
             Component c = (Component)Activator.CreateInstance(type);
