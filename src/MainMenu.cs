@@ -210,19 +210,19 @@ public class MainMenu : MonoBehaviour {
 		levelWindowGroup.gameObject.SetActive(false);
 		
 		bool endlessModeFlag = SaveManager.GetGameFlag(SaveManager.GameFlag.EndlessModeOpen);
-		int playableWorldId = SaveManager.playableLevelId;
+		int playableLevelId = SaveManager.playableLevelId;
 		// A playableLevelId of 9 or more unlocks endless mode. The announcement repeats on each
 		// return home until EndlessOpenAnnounceEnd saves the flag.
-		if(playableWorldId >= 9 && !endlessModeFlag) {
+		if(playableLevelId >= 9 && !endlessModeFlag) {
 			EndlessOpenAnnounce1();
 		}
 	}
 
 	public void OnEndlessClicked() {
-		int playableWorldId = SaveManager.playableLevelId;
+		int playableLevelId = SaveManager.playableLevelId;
 		// Same threshold as GoToHomeComp. Below it only a notice shows, and OnDialogClosed brings
 		// the home window back.
-		if(playableWorldId < 9) {
+		if(playableLevelId < 9) {
 			windowGroup.gameObject.SetActive(false);
 			Dialog.instance.singleButton = true;
 			Dialog.instance.SetButtonText("OK", string.Empty);
@@ -538,16 +538,16 @@ public class MainMenu : MonoBehaviour {
 	/// </summary>
 	public void StartGame(int levelId) {
 
-		int tutorialWorld = LevelSetting.RelatedTutorialId(levelId);
-		int playableTutorialWorld = SaveManager.completeTutorialLevel;
+		int tutorialId = LevelSetting.RelatedTutorialId(levelId);
+		int completeTutorialId = SaveManager.completeTutorialLevel;
 
 		// -1 means no related tutorial. A level tied to a tutorial not yet reached loads that
 		// tutorial instead, and it is saved as complete at once.
-		if(tutorialWorld == -1 || playableTutorialWorld >= tutorialWorld) {
+		if(tutorialId == -1 || completeTutorialId >= tutorialId) {
 			GlobalManager.instance.levelId = levelId;
 		} else {
-			GlobalManager.instance.levelId = tutorialWorld;
-			SaveManager.completeTutorialLevel = tutorialWorld;
+			GlobalManager.instance.levelId = tutorialId;
+			SaveManager.completeTutorialLevel = tutorialId;
 		}
 
 		// Levels from the first level id of world index 5 on run in extra mode.
