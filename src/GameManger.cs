@@ -147,7 +147,7 @@ public class GameManger : MonoBehaviour
                 GlobalManager.instance.levelId = LevelSetting.GetWorldStartLevelId(5) + railIndex - LevelSetting.GetNormalModeLevelCountOfTheWorld(5);
             }
         }
-        else if (GlobalManager.instance.levelId != 1000)
+        else if (GlobalManager.instance.levelId != LevelSetting.ENDLESS_LEVEL)
         {
             if (SaveManager.heart <= 0)
             {
@@ -224,7 +224,7 @@ public class GameManger : MonoBehaviour
             }
         }
 
-        if (GlobalManager.instance.levelId == 1000)
+        if (GlobalManager.instance.levelId == LevelSetting.ENDLESS_LEVEL)
         {
             isEndlessMode = true;
         }

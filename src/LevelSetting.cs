@@ -3,7 +3,7 @@
 /// Level 0 is the tutorial, 1000 is endless mode.
 /// </summary>
 public static class LevelSetting {
-	const int ENDLESS_LEVEL = 1000;
+	public const int ENDLESS_LEVEL = 1000;
 
 	static int[] worldStartLevelIds = { 0, 7, 12, 17, 22, 27, 30 };
 	static int[] normalModeLevelCounts = { 7, 5, 5, 5, 5, 7 };

@@ -617,7 +617,7 @@ public class MainMenu : MonoBehaviour {
 	/// </summary>
 	public void StartRankingMode() {
 		GlobalManager.instance.isExtraMode = true;
-		GlobalManager.instance.levelId = 1000;
+		GlobalManager.instance.levelId = LevelSetting.ENDLESS_LEVEL;
 		Application.LoadLevel("WorldMap");
 	}
 
