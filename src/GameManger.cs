@@ -140,7 +140,7 @@ public class GameManger : MonoBehaviour
             // Derives the level from the serialized rail index. Index 7 or above is an extra level:
             // it runs in the extra world (index 5), whose rails skip its normal levels, as IsCorrectRail expects.
             GlobalManager.instance.levelId = startLevelId + railIndex;
-            if (instance.railIndex >= 7)
+            if (railIndex >= 7)
             {
                 GlobalManager.instance.isExtraMode = true;
                 GlobalManager.instance.worldId = 5;
@@ -483,7 +483,7 @@ public class GameManger : MonoBehaviour
 
         
 
-        TweenAlpha ui = guiGroup.gameObject.AddComponent<TweenAlpha>();
+        TweenAlpha ui = guiGroup.AddComponent<TweenAlpha>();
         ui.from = 1.0f;
         ui.to = 0.0f;
         ui.duration = 0.5f;
@@ -546,7 +546,7 @@ public class GameManger : MonoBehaviour
         {
             // Endless mode posts to the leaderboard and saves the best score only when it is
             // beaten.
-            FadeOutUI(infomationUI.gameObject, 0.5f);
+            FadeOutUI(infomationUI, 0.5f);
 
             int bestScore = SaveManager.endlessModeBestScore;                    
             if (currentStar > bestScore)
@@ -560,7 +560,7 @@ public class GameManger : MonoBehaviour
         }
 
         gameOverUI.gameObject.SetActive(true);
-        // Starting at zero alpha keeps the panel hidden during the 0.2 s fade-in delay.
+        // Starting at zero alpha keeps the panel hidden during the 0.4 s delay before the fade-in.
         gameOverUI.GetComponent<UIPanel>().alpha = 0f;
         FadeInUI(gameOverUI.gameObject, 0.2f, 0.4f);
 
@@ -614,7 +614,7 @@ public class GameManger : MonoBehaviour
     {
         resultPanel.transform.localScale = Vector3.zero;
 
-        TweenScale tween = resultPanel.AddComponent<TweenScale>() as TweenScale;
+        TweenScale tween = resultPanel.AddComponent<TweenScale>();
         tween.from = from * Vector3.one;
         tween.to = to * Vector3.one;
         tween.duration = duration;
@@ -735,8 +735,8 @@ public class GameManger : MonoBehaviour
     IEnumerator LoadLevel()
     {
         Handheld.StartActivityIndicator();
-        loadingPanel.gameObject.SetActive(true);
-        var tween = loadingPanel.gameObject.AddComponent<TweenAlpha>();
+        loadingPanel.SetActive(true);
+        var tween = loadingPanel.AddComponent<TweenAlpha>();
         tween.from = 0f;
         tween.to = 1f;
         tween.duration = 0.2f;
@@ -865,8 +865,8 @@ public class GameManger : MonoBehaviour
 
     public void SetActiveToUI(bool active)
     {
-        infomationUI.gameObject.SetActive(active);
-        guiGroup.gameObject.SetActive(active);
+        infomationUI.SetActive(active);
+        guiGroup.SetActive(active);
 
     }
 

@@ -47,7 +47,6 @@ namespace UnityEngine
         internal bool prefab, keep, active = true;
         public string tag = "Untagged";
         public Transform transform { get; private set; }
-        public GameObject gameObject { get { return this; } }
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name)
