@@ -47,9 +47,9 @@ public class SocialUtility : MonoBehaviour {
             progress = PlayerPrefs.GetInt(key, 0);
             norma = _norma;
             int localValue = PlayerPrefs.GetInt(key + "_Unlock", 0);
-            unlocked = (localValue == 1) ? true : false;
+            unlocked = localValue == 1;
             int remoteValue = PlayerPrefs.GetInt(key + "_UnlockRemote", 0);
-            unlockedRemote = (remoteValue == 1) ? true : false;
+            unlockedRemote = remoteValue == 1;
 
             type = _type;
         }
@@ -213,7 +213,7 @@ public class SocialUtility : MonoBehaviour {
     }
 
     public void UpdateAuthState() {
-        authenticated = (Social.localUser.authenticated) ? true : false;
+        authenticated = Social.localUser.authenticated;
         if (atMainMenu) {
             if (windowGroup == null) {
                 windowGroup = GameObject.Find("WindowGroup").GetComponent<WindowGroup>();
@@ -340,7 +340,7 @@ public class SocialUtility : MonoBehaviour {
         achievements[ id ].Save( progress );
         if ( authenticated ) {
             try {
-                Social.ReportProgress( key, ( float ) progress, ( bool success ) => {
+                Social.ReportProgress( key, progress, ( bool success ) => {
                     if ( success ) {
                         DebugText( "achievement progress succeeded" );
                         PlayerPrefs.SetInt( key + "_UnlockRemote", 1 );
