@@ -277,13 +277,10 @@ public class AdManager : MonoBehaviour
 
     private void ConfigureSample()
     {
-        this.version = "1.0";
-        this.appId = "YOUR_SAMPLE_ADCOLONY_APP_ID";
-        this.zoneId = "YOUR_SAMPLE_ADCOLONY_ZONE_ID";
-        AdColony.Configure(this.version, this.appId, new string[]
-		{
-			this.zoneId
-		});
+        version = "1.0";
+        appId = "YOUR_SAMPLE_ADCOLONY_APP_ID";
+        zoneId = "YOUR_SAMPLE_ADCOLONY_ZONE_ID";
+        AdColony.Configure(version, appId, new string[] { zoneId });
     }
 
     /// <summary>
@@ -298,7 +295,7 @@ public class AdManager : MonoBehaviour
         {
             Debug.Log("Play AdColony Video");
             AudioManager.instance.StopBgm();
-            AdColony.ShowV4VC(false, this.zoneId);
+            AdColony.ShowV4VC(false, zoneId);
         }
         else
         {
@@ -312,7 +309,7 @@ public class AdManager : MonoBehaviour
 
         LoadVideo();
 
-        this.onCompleteFunc = callback;
+        onCompleteFunc = callback;
         return true;
     }
 
