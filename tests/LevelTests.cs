@@ -25,7 +25,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L1_LevelStart()
+    public void LevelStart()
     {
         Run("load Stage2", "wait 1");
         Assert.Equal(1, GlobalManager.instance.levelId);
@@ -48,7 +48,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L2_Countdown()
+    public void Countdown()
     {
         Run("load Stage2", "wait 1");
         float f = Gm.remainTime / Gm.totalTime;
@@ -63,7 +63,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L3_Stars()
+    public void Stars()
     {
         Run("load Stage2", "send GameManger ChangeStarNum 2");
         Assert.Equal("2", Get<UILabel>("StarLabel").text);
@@ -87,7 +87,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L4_GameOverNormal()
+    public void GameOverNormal()
     {
         Run("load Stage2", "wait 1", "send GameManger ChangeStarNum 3", "send GameManger AddRemainTime -30", "wait 1");
         Assert.True(Active("NormalPanel") && !Active("RankingPanel"));
@@ -101,7 +101,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L5_GameOverEndless()
+    public void GameOverEndless()
     {
         SaveManager.endlessModeBestScore = 2;
         Progress(9);
@@ -113,7 +113,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L6_Clear()
+    public void LevelClear()
     {
         Progress(6);
         Start(6);
@@ -136,7 +136,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L7_Tutorial()
+    public void TutorialSteps()
     {
         Start(1);
         Assert.Equal(0, GlobalManager.instance.levelId);
@@ -157,7 +157,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L8_Pause()
+    public void Pause()
     {
         Run("load Stage2", "wait 1", "send GameManger TogglePause");
         float t = Gm.remainTime;
@@ -173,7 +173,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L9_Navigation()
+    public void Navigation()
     {
         Progress(9, 1);
         Start(8);
@@ -195,7 +195,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L10_LookPlayerAndCave()
+    public void LookPlayerAndCave()
     {
         Run("load Stage2", "wait 0.1");
         Assert.False(Faces("Main Camera", Gm.currentPc.transform));
@@ -206,7 +206,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void L11_EndlessMode()
+    public void EndlessModeWaves()
     {
         Progress(9);
         Run("send MainMenu StartRankingMode", "wait 1");
@@ -221,7 +221,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void C1_BgObj()
+    public void BgObjVisibility()
     {
         Run("load Stage2", "wait 0.1");
         Assert.False(Get<Renderer>("BgObjNear").enabled);
@@ -233,7 +233,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void C2_DestroyTimer()
+    public void DestroyTimerRemoval()
     {
         Run("load Stage2", "wait 4.9");
         Assert.NotNull(Host.Named("DestroyTimer"));
@@ -250,7 +250,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void C3_FirstInstanciator()
+    public void FirstInstanciatorCopies()
     {
         Run("load Stage2", "wait 0.1");
         Transform t = Host.Named("FirstInstanciator").transform;
@@ -260,7 +260,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void C4_Goal()
+    public void GoalCollider()
     {
         Run("load Stage2", "wait 5.5");
         Assert.NotNull(Get<SphereCollider>("PlayerCharacter"));
@@ -270,7 +270,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void C5_LocalMove()
+    public void LocalMoveEllipse()
     {
         Run("load Stage2", "wait 0.1", "send Firefly AddLocalMove");
         Quaternion tilt = Quaternion.Euler(0f, 0f, 30f);
@@ -279,7 +279,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void C6_LookPlayerAndLookToTarget()
+    public void LookPlayerAndLookToTarget()
     {
         Run("load Stage2", "wait 1");
         Assert.True(Faces("Signboard", Camera.main.transform));
@@ -287,7 +287,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void C7_SkinnedMeshBounds()
+    public void SkinnedMeshBounds()
     {
         Run("load Stage2", "wait 1");
         Assert.Equal(2.5f, Get<SkinnedMeshRenderer>("SkinnedMesh").localBounds.max.y, 1);
@@ -296,7 +296,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void C8_StarTexture()
+    public void StarTextureDelayedAnimation()
     {
         Run("load Stage2", "send StarTexture InvokeAnimation 1", "wait 0.9");
         Assert.False(Get<Animation>("StarTexture").isPlaying);
@@ -305,7 +305,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void C9_WaterTile()
+    public void WaterTileComponents()
     {
         Run("load Stage2", "wait 0.1");
         WaterTile tile = Get<WaterTile>("WaterTile");

@@ -17,7 +17,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M1_Start()
+    public void MenuStart()
     {
         Assert.False(Active("LogoJp"));
         SaveManager.graphicsQualty = 0;
@@ -40,7 +40,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M2_HomeAndLevelSelect()
+    public void HomeAndLevelSelect()
     {
         Progress(9, 1);
         Run("send MainMenu GoToLevelSelect", "wait 1");
@@ -55,7 +55,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M3_BrowseWorlds()
+    public void BrowseWorlds()
     {
         Progress(13, 2);
         Run("send MainMenu GoToLevelSelect", "wait 1", "send MainMenu GoToNextStage",
@@ -67,7 +67,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M4_StartALevel()
+    public void StartALevel()
     {
         SaveManager.heart = 2;
         Run("send MainMenu GoToLevelSelect", "wait 1", "tap Level1", "wait 1");
@@ -83,7 +83,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M5_ClearProduction()
+    public void ClearProduction()
     {
         Progress(6, 0);
         Run("send MainMenu GoToLevelSelect", "wait 1", "tap Level6", "wait 8", "send GameManger GoHome", "wait 2");
@@ -100,7 +100,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M6_ExtraWorld()
+    public void ExtraWorld()
     {
         Progress(27, 5);
         Run("send MainMenu GoToLevelSelect", "wait 1");
@@ -113,7 +113,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M7_EndlessMode()
+    public void EndlessModeUnlock()
     {
         Run("send MainMenu OnEndlessClicked");
         Assert.False(Active("WindowGroup"));
@@ -129,7 +129,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M8_GraphicsQuality()
+    public void GraphicsQuality()
     {
         Run("send MainMenu ChangeSetting 2");
         Assert.Equal("low", Text("QualityLabel"));
@@ -141,7 +141,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M9_Share()
+    public void Share()
     {
         string o = Run("send MainMenu OnShareButtonClicked 0", "send MainMenu ShareTwitter", "send MainMenu ShareFacebook");
         Assert.True(Active("ShareWindow"));
@@ -150,7 +150,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M10_DebugWindow()
+    public void DebugWindow()
     {
         Progress(12, 2);
         SaveManager.heart = 2;
@@ -166,14 +166,14 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M11_CharacterJumps()
+    public void CharacterJumps()
     {
         Run("send MainMenu OnCharacterClicked");
         Assert.Equal("Jump", Get<Animator>("PlayerCharacter").lastTrigger);
     }
 
     [Fact]
-    public void H1_HourlyRefill()
+    public void HourlyRefill()
     {
         SaveManager.heart = 1;
         SaveManager.recoveryStartTime = DateTime.Now.AddHours(-2.5);
@@ -187,7 +187,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void H2_NoHearts()
+    public void NoHearts()
     {
         SaveManager.heart = 0;
         SaveManager.completeTutorialLevel = 0;
@@ -208,7 +208,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void H3_LevelStartSpendsAHeart()
+    public void LevelStartSpendsAHeart()
     {
         SaveManager.completeTutorialLevel = 0;
         SaveManager.heart = 1;

@@ -15,7 +15,7 @@ public class ServiceTests : Play
     static string Text(GameUtil.TextId id) { return GameUtil.GetLocalizedText(id); }
 
     [Fact]
-    public void S1_BuyNoAds()
+    public void BuyNoAds()
     {
         SaveManager.playCount = 6;
         SaveManager.heart = 2;
@@ -38,7 +38,7 @@ public class ServiceTests : Play
     }
 
     [Fact]
-    public void S2_Restore()
+    public void Restore()
     {
         Assert.DoesNotContain("[dialog]", Run("send Store Restore"));
         StoreEvents.OnRestoreTransactionsFinished(false);
@@ -54,7 +54,7 @@ public class ServiceTests : Play
     }
 
     [Fact]
-    public void G1_SignInAndOut()
+    public void SignInAndOut()
     {
         string save = Path.GetTempFileName();
         Program.Start(save);
@@ -71,7 +71,7 @@ public class ServiceTests : Play
     }
 
     [Fact]
-    public void G2_ScreensAskToSignIn()
+    public void ScreensAskToSignIn()
     {
         foreach (string screen in new[] { "ShowLeaderboardUI", "ShowAchievementsUI" })
         {
@@ -84,7 +84,7 @@ public class ServiceTests : Play
     }
 
     [Fact]
-    public void G3_Achievements()
+    public void Achievements()
     {
         const string world0 = "CgkIx7iKm40ZEAIQBg", world1 = "CgkIx7iKm40ZEAIQBw";
         Run("send SocialUtility SignOut");
@@ -104,7 +104,7 @@ public class ServiceTests : Play
     }
 
     [Fact]
-    public void G4_EndlessBestScorePosted()
+    public void EndlessBestScorePosted()
     {
         SaveManager.playableLevelId = 9;
         SaveManager.endlessModeBestScore = 2;
@@ -116,7 +116,7 @@ public class ServiceTests : Play
     }
 
     [Fact]
-    public void G5_StandaloneCheck()
+    public void StandaloneCheck()
     {
         string o = Run("load GooglePlayGamesTest|tap PlayGamesTest");
         Assert.Contains("login: True", o);
@@ -124,7 +124,7 @@ public class ServiceTests : Play
     }
 
     [Fact]
-    public void A1_InterstitialEverySeventhPlay()
+    public void InterstitialEverySeventhPlay()
     {
         SaveManager.playCount = 5;
         string o = Run(Start + "|send GameManger GoHome|wait 0.5");
